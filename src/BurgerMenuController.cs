@@ -195,7 +195,7 @@ public class BurgerMenuController : UIController {
             // Show dialog:
             quitDialog = ShowDialog(l10n("GUI_EXIT_SALEM"), l10n("GUI_ARE_YOU_SURE_EXIT"), DialogDetails.IconType.QUESTION, DialogDetails.Preset.YES_NO).AutoClose();
             quitDialog.OnButtonActivated += button => {
-                if(button == DialogDetails.DialogButtonType.YES) {
+                if(button == DialogDetails.Button.YES) {
 
                     if (SteamManager.Initialized) {
                         Application.Quit();
@@ -215,7 +215,7 @@ public class BurgerMenuController : UIController {
         // Show dialog:
         DialogController dialog = ShowDialog(l10n("GUI_LEAVE_PARTY_Q"), l10n("GUI_LEAVE_PARTY_MSG"), DialogDetails.IconType.QUESTION, DialogDetails.Preset.YES_NO).AutoClose();
         dialog.OnButtonActivated += button => {
-            if(button == DialogDetails.DialogButtonType.YES) {
+            if(button == DialogDetails.Button.YES) {
                 GlobalServiceLocator.FriendService.LeaveParty();
                 ToggleDrawer(MainPanelDrawer);
             }
@@ -229,7 +229,7 @@ public class BurgerMenuController : UIController {
         // Show dialog:
         DialogController dialog = ShowDialog(l10n("GUI_LEAVE_LOBBY_Q"), l10n("GUI_LEAVE_LOBBY_MSG"), DialogDetails.IconType.QUESTION, DialogDetails.Preset.YES_NO).AutoClose();
         dialog.OnButtonActivated += button => {
-            if(button == DialogDetails.DialogButtonType.YES) {
+            if(button == DialogDetails.Button.YES) {
                 GlobalServiceLocator.LobbyService.LeaveLobby();
                 // Leaving a lobby also resets the party state.
                 GlobalServiceLocator.FriendService.ResetParty();

@@ -8,6 +8,6 @@ public class LwfTestController : LWFLoader
     {
         // The Start call uses the inspector path with the normal mesh renderer and no stencil
         // shader.
-        Load(path, LWF.LWFObject.RendererType.NormalMesh, false);
+        Load(path, global::LWF.LWFObject.RendererType.NormalMesh, false);
     }
 }

@@ -53,7 +53,7 @@ public class TauntService : ITauntService
 
             XmlNodeList posNodeList = node.SelectNodes("PositionData");
 
-            foreach (XmlNode posNode in posNodeList)
+            foreach (XmlElement posNode in posNodeList)
             {
                 // PositionData with no phase attribute, or with a value other than day, night or
                 // dead, is skipped. Matching is case-sensitive.

@@ -1,0 +1,50 @@
+using System;
+using System.Collections;
+using System.IO;
+using BMG;
+using RSG;
+using UnityEngine;
+
+public class AssetService
+{
+    private SharedInfoProfile profile_;
+    private PlatformConfig config_;
+    private IServiceLogger logger_;
+
+    public AssetService(SharedInfoProfile profile, PlatformConfig config, IServiceLogger logger)
+    {
+        profile_ = profile;
+        config_ = config;
+        logger_ = logger;
+    }
+
+    public IEnumerator Initialize()
+    {
+        yield break;
+    }
+
+    public IPromise<string> GetText(string path)
+    {
+        return Read(path, File.ReadAllText);
+    }
+
+    public IPromise<byte[]> GetBytes(string path)
+    {
+        return Read(path, File.ReadAllBytes);
+    }
+
+    public IPromise<AudioClip> GetAudioClip(string sound, MonoBehaviour owner)
+    {
+        return Promise<AudioClip>.Rejected(new NotSupportedException("No audio yet: " + sound));
+    }
+
+    private IPromise<T> Read<T>(string path, Func<string, T> read)
+    {
+        var file = Path.Combine(config_.LocalAssetDirectory, path);
+        if (!File.Exists(file))
+        {
+            return Promise<T>.Rejected(new FileNotFoundException("Asset not found: " + path, file));
+        }
+        return Promise<T>.Resolved(read(file));
+    }
+}

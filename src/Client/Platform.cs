@@ -1,0 +1,9 @@
+namespace Client
+{
+    public enum Platform
+    {
+        ANDROID,
+        IOS,
+        STEAM
+    }
+}

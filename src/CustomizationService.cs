@@ -1,0 +1,14 @@
+using System.Xml;
+using Services;
+
+public class CustomizationService : ILoaded<XmlDocument>
+{
+    public void Load(XmlDocument doc)
+    {
+    }
+
+    public LobbyIcon GetLobbyIconData(int id)
+    {
+        return null;
+    }
+}

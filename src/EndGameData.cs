@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class EndGameData
+{
+    public List<EndGamePartyMember> PartyMemberList = new List<EndGamePartyMember>();
+}

@@ -1,0 +1,6 @@
+public class EndGamePartyMember
+{
+    public int Position;
+    public string OriginalName;
+    public string AccountName;
+}

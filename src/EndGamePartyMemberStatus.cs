@@ -1,0 +1,5 @@
+public enum EndGamePartyMemberStatus
+{
+    Joined,
+    Left
+}

@@ -1,0 +1,6 @@
+public class Friend
+{
+    public int AccountId;
+    public string UserName;
+    public bool IsOnline;
+}

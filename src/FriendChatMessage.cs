@@ -1,0 +1,9 @@
+using System;
+
+public class FriendChatMessage
+{
+    public string From;
+    public string Message;
+    public DateTime At;
+    public bool IsRead;
+}

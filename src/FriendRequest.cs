@@ -1,0 +1,5 @@
+public class FriendRequest
+{
+    public int AccountId;
+    public string UserName;
+}

@@ -1,0 +1,8 @@
+public enum GamePhase
+{
+    Day,
+    Discussion,
+    Voting,
+    Judgement,
+    Night
+}

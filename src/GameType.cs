@@ -1,0 +1,5 @@
+public class GameType
+{
+    public int Id;
+    public string Name;
+}

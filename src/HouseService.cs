@@ -1,0 +1,8 @@
+using System.Xml;
+
+public class HouseService : ILoaded<XmlDocument>
+{
+    public void Load(XmlDocument doc)
+    {
+    }
+}

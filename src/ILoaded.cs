@@ -1,0 +1,4 @@
+public interface ILoaded<T>
+{
+    void Load(T data);
+}

@@ -1,0 +1,5 @@
+public class Killer
+{
+    public int Id;
+    public string Name;
+}

@@ -1,0 +1,8 @@
+using System.Xml;
+
+public class LiveTilesService : ILoaded<XmlDocument>
+{
+    public void Load(XmlDocument doc)
+    {
+    }
+}

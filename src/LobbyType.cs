@@ -1,0 +1,6 @@
+public enum LobbyType
+{
+    Casual,
+    Ranked,
+    Custom
+}

@@ -1,0 +1,6 @@
+public class PartyMember
+{
+    public string UserName;
+    public bool IsHost;
+    public bool HasInvitePower;
+}

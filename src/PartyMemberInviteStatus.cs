@@ -1,0 +1,6 @@
+public enum PartyMemberInviteStatus
+{
+    Pending,
+    Accepted,
+    Declined
+}

@@ -1,0 +1,5 @@
+public enum PartyResponse
+{
+    Accept,
+    Decline
+}

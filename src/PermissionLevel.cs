@@ -1,0 +1,6 @@
+public enum PermissionLevel
+{
+    Everyone,
+    Moderator,
+    Developer
+}

@@ -1,0 +1,8 @@
+using System.Xml;
+
+public class PetService : ILoaded<XmlDocument>
+{
+    public void Load(XmlDocument doc)
+    {
+    }
+}

@@ -1,0 +1,5 @@
+public class RatingTier
+{
+    public int Id;
+    public string Name;
+}

@@ -1,0 +1,7 @@
+using System;
+
+/// <summary>
+/// Marks an inspector field as shown but not editable.
+/// </summary>
+public class ReadOnlyAttribute : Attribute {
+}

@@ -1,0 +1,5 @@
+public class RoleConfig
+{
+    public int Id;
+    public string Name;
+}

@@ -1,0 +1,9 @@
+public enum RoleTag
+{
+    NightAbility,
+    DayAbility,
+    DeferredAbilityUse,
+    IndependentWinCondition,
+    RestfulDead,
+    Forgettable
+}

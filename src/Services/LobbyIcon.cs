@@ -1,0 +1,8 @@
+namespace Services
+{
+    public class LobbyIcon
+    {
+        public int Id;
+        public string TileFile;
+    }
+}

@@ -1,0 +1,12 @@
+namespace Services
+{
+    public enum Scene
+    {
+        Invalid,
+        Loading,
+        Login,
+        Home,
+        Lobby,
+        Game
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The settings panel of the burger menu.
+/// </summary>
+public class SettingsController : MonoBehaviour {
+    public void InitializeDropdowns() {
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Popup offering to share an achievement.
+/// </summary>
+public class ShareAchievementPopupController : UIController {
+    public void Load(int achievement) {
+    }
+}

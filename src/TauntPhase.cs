@@ -1,0 +1,6 @@
+public enum TauntPhase
+{
+    Day,
+    Night,
+    Dead
+}

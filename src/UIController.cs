@@ -1,0 +1,67 @@
+using System;
+using RSG;
+using Salem.Loading;
+using UnityEngine;
+
+/// <summary>
+/// Base of the game's UI components: asset reads, sounds, localized strings, prefabs and dialogs.
+/// </summary>
+public class UIController : MonoBehaviour {
+    protected IPromise<string> GetText(string file) {
+        return GlobalServiceLocator.AssetService.GetText(file);
+    }
+
+    protected IPromise<byte[]> GetBytes(string file) {
+        return GlobalServiceLocator.AssetService.GetBytes(file);
+    }
+
+    // Issue 4 reads the image into a sprite; until then every request rejects.
+    protected IPromise<Sprite> CreateSprite(string file) {
+        return Promise<Sprite>.Rejected(new Exception("No sprite loader yet: " + file));
+    }
+
+    // Issue 10 reads the animation data and texture; until then every request rejects.
+    protected IPromise<LWFData> GetLWFData(string name) {
+        return Promise<LWFData>.Rejected(new Exception("No LWF loader yet: " + name));
+    }
+
+    // Issue 7 plays through the scene's AudioController.
+    protected void PlaySound(string sound) {
+    }
+
+    protected void PreloadSounds(string sound) {
+    }
+
+    protected string l10n(string key) {
+        return GlobalServiceLocator.LocalizationService.GetLocalizedString(key);
+    }
+
+    protected T CreatePrefab<T>(T prefab, Transform parent) where T : Component {
+        return Instantiate(prefab, parent);
+    }
+
+    protected DialogController ShowDialog(string title, string message, DialogDetails.IconType iconType, DialogDetails.Preset preset) {
+        return ShowDialog(title, message, null, iconType, preset);
+    }
+
+    protected DialogController ShowDialog(string title, string message, DialogDetails.Preset preset) {
+        return ShowDialog(title, message, null, null, preset);
+    }
+
+    protected DialogController ShowDialog(string message, DialogDetails.Preset preset) {
+        return ShowDialog(string.Empty, message, null, null, preset);
+    }
+
+    protected DialogController ShowDialog(string title, string message, Sprite icon, DialogDetails.Preset preset) {
+        return ShowDialog(title, message, icon, null, preset);
+    }
+
+    protected DialogController ShowDialog(string message, DialogDetails.IconType iconType, DialogDetails.Preset preset) {
+        return ShowDialog(string.Empty, message, null, iconType, preset);
+    }
+
+    // Issue 7 instantiates the scene's DialogProvider.Prefab and shows these details; no dialog yet.
+    private DialogController ShowDialog(string title, string message, Sprite icon, DialogDetails.IconType? iconType, DialogDetails.Preset preset) {
+        return null;
+    }
+}

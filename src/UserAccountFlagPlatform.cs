@@ -1,0 +1,6 @@
+public enum UserAccountFlagPlatform
+{
+    Web,
+    Mobile,
+    Both
+}

@@ -1,0 +1,10 @@
+public enum UserItemType
+{
+    Character,
+    House,
+    Background,
+    Pet,
+    LobbyIcon,
+    Taunt,
+    AccountItem
+}

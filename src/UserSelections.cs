@@ -1,0 +1,4 @@
+public class UserSelections
+{
+    public int lobbyIcon;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WaitForServiceInitialization : CustomYieldInstruction
+{
+    public override bool keepWaiting => !GlobalServiceLocator.IsReady;
+}

@@ -1,0 +1,5 @@
+public class WinningGroup
+{
+    public int Id;
+    public bool IsDraw;
+}
