@@ -33,6 +33,16 @@ public class AssetService
         return Read(path, File.ReadAllBytes);
     }
 
+    /// <summary>An image file read into a Texture2D and a Sprite the size of the image.</summary>
+    public IPromise<Sprite> GetSprite(string path)
+    {
+        return GetBytes(path).Then(bytes => {
+            var texture = new Texture2D(2, 2);
+            texture.LoadImage(bytes);
+            return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+        });
+    }
+
     public IPromise<AudioClip> GetAudioClip(string sound, MonoBehaviour owner)
     {
         return Promise<AudioClip>.Rejected(new NotSupportedException("No audio yet: " + sound));

@@ -15,9 +15,8 @@ public class UIController : MonoBehaviour {
         return GlobalServiceLocator.AssetService.GetBytes(file);
     }
 
-    // Issue 4 reads the image into a sprite; until then every request rejects.
     protected IPromise<Sprite> CreateSprite(string file) {
-        return Promise<Sprite>.Rejected(new Exception("No sprite loader yet: " + file));
+        return GlobalServiceLocator.AssetService.GetSprite(file);
     }
 
     // Issue 10 reads the animation data and texture; until then every request rejects.
