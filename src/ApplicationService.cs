@@ -25,5 +25,6 @@ public class ApplicationService
 
     public void PingServer()
     {
+        network_.Send("Ping", new object());
     }
 }

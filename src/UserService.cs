@@ -27,6 +27,10 @@ public class UserService
         profile_ = profile;
         logger_ = logger;
         config_ = config;
+        logger_.IsEnabled = true;
+        network_.RegisterHandler<LoginReply>("LoginAccepted", HandleLoginAccepted);
+        network_.RegisterHandler<LoginReply>("LoginRefused", reply => logger_.LogFormat("Login refused: {0}", reply.Reason));
+        network_.RegisterHandler<CurrencyUpdate>("CurrencyUpdated", HandleCurrencyUpdated);
     }
 
     public void SetGameRules(GameRules rules)
@@ -36,5 +40,50 @@ public class UserService
 
     public void Login(string username, string password, Client.LoginType loginType, int a, int b)
     {
+        network_.Send("Login", new LoginRequest { UserName = username, Password = password, LoginType = loginType, A = a, B = b });
     }
+
+    private void HandleLoginAccepted(LoginReply reply)
+    {
+        UserInfo.Username = reply.UserName;
+        UserInfo.CurrencyTotal[CurrencyType.TownPoints] = reply.TownPoints;
+        UserInfo.CurrencyTotal[CurrencyType.MeritPoints] = reply.MeritPoints;
+        Selections.lobbyIcon = reply.LobbyIcon;
+        foreach (var item in reply.AccountItems) {
+            Inventory.AddItem(UserItemType.AccountItem, item);
+        }
+        OnUserInformationChanged?.Invoke(UserInfo);
+        OnLoginCompleted?.Invoke();
+    }
+
+    private void HandleCurrencyUpdated(CurrencyUpdate update)
+    {
+        UserInfo.CurrencyTotal[update.Currency] = update.Amount;
+        OnCurrencyUpdated?.Invoke(update.Currency, update.Amount);
+    }
+}
+
+public class LoginRequest
+{
+    public string UserName;
+    public string Password;
+    public Client.LoginType LoginType;
+    public int A;
+    public int B;
+}
+
+public class LoginReply
+{
+    public string UserName;
+    public string Reason;
+    public int TownPoints;
+    public int MeritPoints;
+    public int LobbyIcon;
+    public int[] AccountItems = new int[0];
+}
+
+public class CurrencyUpdate
+{
+    public CurrencyType Currency;
+    public int Amount;
 }

@@ -14,6 +14,9 @@ public partial class Server
 
     public int Port { get; private set; }
 
+    /// <summary>Every request line received, in order.</summary>
+    public readonly List<string> Received = new List<string>();
+
     /// <summary>Port 0 picks a free one.</summary>
     public void Start(int port)
     {
@@ -60,6 +63,7 @@ public partial class Server
             var body = space < 0 ? new JsonObject() : JsonNode.Parse(line.Substring(space + 1)).AsObject();
             var handler = GetType().GetMethod("On" + name, BindingFlags.NonPublic | BindingFlags.Instance);
             Console.WriteLine("<- " + line);
+            lock (sessions_) Received.Add(line);
             if (handler == null) {
                 Console.WriteLine("   no handler for " + name);
                 continue;
