@@ -1,3 +1,4 @@
+using System;
 using System.Xml;
 
 public class GameRulesService : ILoaded<XmlDocument>
@@ -6,6 +7,17 @@ public class GameRulesService : ILoaded<XmlDocument>
 
     public void Load(XmlDocument doc)
     {
+        var rules = new GameRules();
+        foreach (XmlElement e in doc.SelectNodes("/GameRules/Roles/Role"))
+        {
+            var role = new Role { Id = int.Parse(e.GetAttribute("id")), Name = e.GetAttribute("name"), Faction = int.Parse(e.GetAttribute("faction")) };
+            foreach (var tag in e.GetAttribute("tags").Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                role.Tags.Set(Enum.Parse<RoleTag>(tag));
+            rules.Roles[role.Id] = role;
+        }
+        foreach (XmlElement e in doc.SelectNodes("/GameRules/WinningGroups/WinningGroup"))
+            rules.WinningGroups.Add(new WinningGroup { Id = int.Parse(e.GetAttribute("id")), IsDraw = e.GetAttribute("isDraw") == "true" });
+        gameRules_ = rules;
     }
 
     public GameRules GetGameRules()
