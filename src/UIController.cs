@@ -19,9 +19,11 @@ public class UIController : MonoBehaviour {
         return GlobalServiceLocator.AssetService.GetSprite(file);
     }
 
-    // Issue 10 reads the animation data and texture; until then every request rejects.
+    // An animation is "<name>.bytes" (its data) and "<name>.png" (its texture) under the asset folder.
     protected IPromise<LWFData> GetLWFData(string name) {
-        return Promise<LWFData>.Rejected(new Exception("No LWF loader yet: " + name));
+        var assets = GlobalServiceLocator.AssetService;
+        return assets.GetBytes(name + ".bytes").Then(data => assets.GetSprite(name + ".png")
+            .Then(sprite => new LWFData { Data = data, Texture = sprite.texture }));
     }
 
     // Issue 7 plays through the scene's AudioController.
