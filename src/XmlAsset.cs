@@ -13,7 +13,7 @@ public static class XmlAsset {
     }
 
     /// <summary>
-    /// Position and size in design units of the popup.
+    /// x, y: the centre from the popup's centre (y up); width, height; all in design units, scaled by ScaleAndPositionElements.
     /// </summary>
     public class Asset {
         [XmlAttribute] public string name;
