@@ -20,6 +20,7 @@ public class AssetService
 
     public IEnumerator Initialize()
     {
+        Directory.CreateDirectory(config_.AssetCacheDirectory);
         yield break;
     }
 
@@ -48,13 +49,34 @@ public class AssetService
         return Promise<AudioClip>.Rejected(new NotSupportedException("No audio yet: " + sound));
     }
 
+    /// <summary>
+    /// The local copy first; without one (unless LocalAssetsOnly) the cached copy, fetched from the
+    /// profile's AssetURL + path when not cached yet. Any failure rejects.
+    /// </summary>
     private IPromise<T> Read<T>(string path, Func<string, T> read)
     {
-        var file = Path.Combine(config_.LocalAssetDirectory, path);
-        if (!File.Exists(file))
+        try
         {
-            return Promise<T>.Rejected(new FileNotFoundException("Asset not found: " + path, file));
+            var file = Path.Combine(config_.LocalAssetDirectory, path);
+            if (!File.Exists(file) && !config_.LocalAssetsOnly)
+            {
+                file = Path.Combine(config_.AssetCacheDirectory, path);
+                if (!File.Exists(file))
+                {
+                    using (var http = new System.Net.Http.HttpClient())
+                    {
+                        var bytes = http.GetByteArrayAsync(profile_.AssetURL + path).GetAwaiter().GetResult();
+                        Directory.CreateDirectory(Path.GetDirectoryName(file));
+                        File.WriteAllBytes(file, bytes);
+                    }
+                    logger_.LogFormat("Fetched {0}", path);
+                }
+            }
+            return Promise<T>.Resolved(read(file));
         }
-        return Promise<T>.Resolved(read(file));
+        catch (Exception e)
+        {
+            return Promise<T>.Rejected(e);
+        }
     }
 }

@@ -9,7 +9,11 @@ public class BackgroundService : ILoaded<XmlDocument>
         config_ = config;
     }
 
+    // Nothing in the game reads this file's data yet; the service keeps the document.
+    private XmlDocument data_;
+
     public void Load(XmlDocument doc)
     {
+        data_ = doc;
     }
 }

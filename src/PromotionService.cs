@@ -9,7 +9,11 @@ public class PromotionService : ILoaded<XmlDocument>
         network_ = network;
     }
 
+    // Nothing in the game reads this file's data yet; the service keeps the document.
+    private XmlDocument data_;
+
     public void Load(XmlDocument doc)
     {
+        data_ = doc;
     }
 }

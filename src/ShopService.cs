@@ -17,8 +17,12 @@ public class ShopService : ILoaded<XmlDocument>
         logger_ = logger;
     }
 
+    // Nothing in the game reads this file's data yet; the service keeps the document.
+    private XmlDocument data_;
+
     public void Load(XmlDocument doc)
     {
+        data_ = doc;
     }
 
     public void SetUsername(string username)

@@ -37,4 +37,13 @@ public class UserService
     public void Login(string username, string password, Client.LoginType loginType, int a, int b)
     {
     }
+
+    /// <summary>Stores the UI language; ApplicationController reloads the localized services.</summary>
+    public void SetUILanguage(int languageId)
+    {
+        Settings.UILanguage = languageId;
+        Settings.Save();
+        OnUILanguageSettingChanged?.Invoke(languageId);
+        OnUserSettingsChanged?.Invoke();
+    }
 }
