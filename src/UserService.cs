@@ -61,6 +61,15 @@ public class UserService
         UserInfo.CurrencyTotal[update.Currency] = update.Amount;
         OnCurrencyUpdated?.Invoke(update.Currency, update.Amount);
     }
+
+    /// <summary>Stores the UI language; ApplicationController reloads the localized services.</summary>
+    public void SetUILanguage(int languageId)
+    {
+        Settings.UILanguage = languageId;
+        Settings.Save();
+        OnUILanguageSettingChanged?.Invoke(languageId);
+        OnUserSettingsChanged?.Invoke();
+    }
 }
 
 public class LoginRequest
