@@ -1,6 +1,5 @@
 public class Friend
 {
-    public int AccountId;
     public string UserName;
     public bool IsOnline;
 }

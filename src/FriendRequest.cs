@@ -1,5 +1,4 @@
 public class FriendRequest
 {
-    public int AccountId;
     public string UserName;
 }
