@@ -38,6 +38,10 @@ public static class FirstScene
         app.AddComponent<AudioController>();
         app.SetActive(true);
 
+        var canvas = new GameObject("Canvas");
+        canvas.AddComponent<Canvas>();
+        canvas.AddComponent<DialogProvider>().Prefab = DialogTemplate();
+
         var login = new GameObject("DesignModeLogin");
         login.AddComponent<DesignModeLoginController>();
         login.AddComponent<AutoPartyController>();
@@ -53,6 +57,24 @@ public static class FirstScene
         icon.ItemImage = icon.gameObject.AddComponent<Image>();
         account.SetActive(true);
         return app;
+    }
+
+    /// <summary>The dialog prefab: an inactive template (icons are sprites named after their fields).</summary>
+    static DialogController DialogTemplate()
+    {
+        var go = new GameObject("Dialog");
+        go.SetActive(false);
+        var d = go.AddComponent<DialogController>();
+        d.title = Child<TextMeshProUGUI>(Child<Image>(go, "TitleBar").gameObject, "Title");
+        d.message = Child<TextMeshProUGUI>(go, "Message");
+        d.iconImage = Child<Image>(go, "Icon");
+        foreach (var f in typeof(DialogController).GetFields())
+            if (f.FieldType == typeof(Sprite)) f.SetValue(d, new Sprite { name = f.Name });
+        d.button1Text = Child<TextMeshProUGUI>((d.button1 = Child<Button>(go, "Button1")).gameObject, "Label");
+        d.button2Text = Child<TextMeshProUGUI>((d.button2 = Child<Button>(go, "Button2")).gameObject, "Label");
+        d.button3Text = Child<TextMeshProUGUI>((d.button3 = Child<Button>(go, "Button3")).gameObject, "Label");
+        d.buttonClose = Child<Button>(go, "Close");
+        return d;
     }
 
     /// <summary>A child object of the parent carrying a T.</summary>

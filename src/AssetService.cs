@@ -43,9 +43,19 @@ public class AssetService
         });
     }
 
+    /// <summary>The sound file (the platform's audio extension) as a clip, loaded over frames on the owner as the engine does.</summary>
     public IPromise<AudioClip> GetAudioClip(string sound, MonoBehaviour owner)
     {
-        return Promise<AudioClip>.Rejected(new NotSupportedException("No audio yet: " + sound));
+        var clip = new Promise<AudioClip>();
+        var file = sound + (config_.AudioType == AudioType.MPEG ? ".mp3" : config_.AudioType == AudioType.WAV ? ".wav" : ".ogg");
+        owner.StartCoroutine(Load());
+        return clip;
+
+        IEnumerator Load()
+        {
+            yield return null;
+            GetBytes(file).Then(bytes => clip.Resolve(AudioClip.Create(sound, bytes.Length, 1, 44100, false))).Catch(clip.Reject);
+        }
     }
 
     private IPromise<T> Read<T>(string path, Func<string, T> read)

@@ -24,11 +24,12 @@ public class UIController : MonoBehaviour {
         return Promise<LWFData>.Rejected(new Exception("No LWF loader yet: " + name));
     }
 
-    // Issue 7 plays through the scene's AudioController.
     protected void PlaySound(string sound) {
+        FindObjectOfType<AudioController>().PlaySoundEffect(sound);
     }
 
     protected void PreloadSounds(string sound) {
+        FindObjectOfType<AudioController>().CacheSound(sound);
     }
 
     protected string l10n(string key) {
@@ -59,8 +60,15 @@ public class UIController : MonoBehaviour {
         return ShowDialog(string.Empty, message, null, iconType, preset);
     }
 
-    // Issue 7 instantiates the scene's DialogProvider.Prefab and shows these details; no dialog yet.
+    // A clone of the preset, shown by a copy of the scene's DialogProvider.Prefab under the scene's Canvas.
     private DialogController ShowDialog(string title, string message, Sprite icon, DialogDetails.IconType? iconType, DialogDetails.Preset preset) {
-        return null;
+        var details = DialogDetails.Presets[preset].Clone();
+        details.title = title;
+        details.message = message;
+        details.iconImage = icon;
+        if (iconType.HasValue) details.iconType = iconType.Value;
+        var dialog = Instantiate(FindObjectOfType<DialogProvider>().Prefab, FindObjectOfType<Canvas>().transform);
+        dialog.Show(details);
+        return dialog;
     }
 }

@@ -13,6 +13,7 @@ namespace UnityEngine {
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
+        public T[] GetComponents<T>() { return go.comps.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
 
         public T GetComponentInParent<T>() {

@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class AudioTests
+{
+    [Fact]
+    public void EffectsPlayOnceLoadedAndMusicFollowsLaterSettings()
+    {
+        using var scene = new TestScene().Boot();
+        const string click = "Sound/Common/ClickSound", chat = "Sound/Common/ChatboxSound";
+        var audio = UnityEngine.Object.FindObjectOfType<AudioController>();
+        var effects = audio.GetComponent<AudioSource>();
+        Assert.NotNull(audio.CacheSound(click));
+        Assert.Null(audio.CacheSound(click));
+        audio.PlaySoundEffect(click);
+        Assert.Empty(effects.oneShots);
+        scene.Until(() => effects.oneShots.Count == 1);
+        audio.PlaySoundEffect(click);
+        Assert.Same(effects.oneShots[0], effects.oneShots[1]);
+        Assert.Equal(click, effects.oneShots[0].name);
+
+        audio.PlayMusic(chat);
+        var track = audio.GetComponents<AudioSource>()[1];
+        scene.Until(() => audio.IsMusicPlaying(chat));
+        Assert.Equal((chat, true), (track.clip.name, track.loop));
+        var settings = GlobalServiceLocator.UserService.Settings;
+        settings.MusicVolume = 0.25f;
+        settings.MusicMuted = true;
+        audio.ApplyUserSettings();
+        Assert.Equal((0.25f, true, false), (track.volume, track.mute, effects.mute));
+
+        Exception missing = null;
+        GlobalServiceLocator.AssetService.GetAudioClip("Sound/Common/Missing", audio).Catch(e => missing = e);
+        scene.Until(() => missing != null);
+    }
+}
