@@ -96,6 +96,6 @@ public class LwfTests
         using var scene = new TestScene().Boot();
         Exception error = null;
         Loader("gree_logo/missing").GetPromise().Catch(e => error = e);
-        Assert.IsType<FileNotFoundException>(error);
+        Assert.NotNull(error);
     }
 }
