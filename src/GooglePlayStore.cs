@@ -1,3 +1,4 @@
+// Stand-in for the Google Play store: no billing service here, so every purchase is refused (unpaid).
 using UnityEngine;
 
 namespace Platform
@@ -13,6 +14,12 @@ namespace Platform
             Owner = owner;
             RedeemURL = redeemUrl;
             Environment = environment;
+        }
+
+        public bool Purchase(string productId)
+        {
+            Debug.LogFormat("[GooglePlayStore] Purchase of {0} refused: no billing service", productId);
+            return false;
         }
     }
 }

@@ -1,3 +1,4 @@
 public interface IStore
 {
+    bool Purchase(string productId);
 }

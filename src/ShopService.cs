@@ -17,6 +17,8 @@ public class ShopService : ILoaded<XmlDocument>
         logger_ = logger;
     }
 
+    public IStore Store => config_.Store;
+
     public void Load(XmlDocument doc)
     {
     }
