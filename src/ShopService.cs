@@ -17,6 +17,8 @@ public class ShopService : ILoaded<XmlDocument>
         logger_ = logger;
     }
 
+    public IStore Store => config_.Store;
+
     // Nothing in the game reads this file's data yet; the service keeps the document.
     private XmlDocument data_;
 
