@@ -16,10 +16,25 @@ public class GameService
     {
         network_ = network;
         logger_ = logger;
+        network_.RegisterHandler<EndGameData>("EndGameData", data => ActiveEndGameData = data);
+        network_.RegisterHandler<AfterGameChat>("AfterGameChat", chat => OnAfterGameScreenChat?.Invoke(chat.Position, chat.Message));
+        network_.RegisterHandler<EndGamePartyMemberUpdate>("EndGamePartyMemberStatus", update => OnEndGamePartyMemberStatusChanged?.Invoke(update.Position, update.Status));
     }
 
     public void SetGameRules(GameRules rules)
     {
         gameRules_ = rules;
     }
+}
+
+public class AfterGameChat
+{
+    public int Position;
+    public string Message;
+}
+
+public class EndGamePartyMemberUpdate
+{
+    public int Position;
+    public EndGamePartyMemberStatus Status;
 }

@@ -15,5 +15,6 @@ public class LobbyService
 
     public void LeaveLobby()
     {
+        network_.Send("LeaveLobby", new object());
     }
 }
