@@ -6,7 +6,7 @@ using Xunit;
 
 public class EndGameChatTests
 {
-    const string Party = "EndGameData {\"PartyMemberList\":[{\"Position\":1,\"OriginalName\":\"Alicia\",\"AccountName\":\"alice\"},"
+    const string Party = "EndGameData {\"PartyMemberList\":[{\"Position\":4,\"OriginalName\":\"Alicia\",\"AccountName\":\"alice\"},"
         + "{\"Position\":2,\"OriginalName\":\"Bobby\",\"AccountName\":\"bob\"},{\"Position\":3,\"OriginalName\":\"Cora\",\"AccountName\":\"carol\"}]}";
 
     static string Notice(string key, string name) => GlobalServiceLocator.LocalizationService.GetLocalizedString(key).Replace("%x%", "<b>" + name + "</b>");
@@ -69,13 +69,10 @@ public class EndGameChatTests
     public void SystemCommandPanelListsTheRulesRolesAndSendsTheSelectedOne()
     {
         using var scene = new TestScene(withServer: true).Boot();
-        var rules = new GameRules();
-        rules.Roles[1] = new Role { Id = 1, Name = "Sheriff" };
-        rules.Roles[2] = new Role { Id = 2, Name = "Doctor" };
-        rules.Roles[5] = new Role { Id = 5, Name = "Jester" };
-        // GameRulesService.Load is written by another issue; the rules go in where it keeps them.
-        typeof(GameRulesService).GetField("gameRules_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .SetValue(GlobalServiceLocator.GameRulesService, rules);
+        var rules = new System.Xml.XmlDocument();
+        rules.LoadXml("<GameRules><Roles><Role id='1' name='Sheriff' faction='1' tags=''/><Role id='2' name='Doctor' faction='1' tags=''/>"
+            + "<Role id='5' name='Jester' faction='2' tags=''/></Roles><WinningGroups/></GameRules>");
+        GlobalServiceLocator.GameRulesService.Load(rules);
         var panel = new GameObject("Debug").AddComponent<DebugPanelSystemCommandController>();
         panel.RoleDropdown = panel.gameObject.AddComponent<Dropdown>();
         scene.Until(() => panel.RoleDropdown.options.Count == 3);

@@ -35,6 +35,7 @@ public partial class Server
     public void Broadcast(string line)
     {
         lock (sessions_) {
+            Pushed(line);
             foreach (var session in sessions_) session.Send(line);
         }
     }
