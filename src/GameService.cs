@@ -5,7 +5,7 @@ public class GameService
 {
     private TOSNetworkService network_;
     private IServiceLogger logger_;
-    private GameRules gameRules_;
+    public GameRules GameRules { get; private set; }
 
     public EndGameData ActiveEndGameData { get; private set; }
 
@@ -23,7 +23,7 @@ public class GameService
 
     public void SetGameRules(GameRules rules)
     {
-        gameRules_ = rules;
+        GameRules = rules;
     }
 }
 

@@ -1,7 +1,7 @@
 public class LobbyService
 {
     private TOSNetworkService network_;
-    private GameRules gameRules_;
+    public GameRules GameRules { get; private set; }
 
     public LobbyService(TOSNetworkService network)
     {
@@ -10,7 +10,7 @@ public class LobbyService
 
     public void SetGameRules(GameRules rules)
     {
-        gameRules_ = rules;
+        GameRules = rules;
     }
 
     public void LeaveLobby()

@@ -7,7 +7,7 @@ public class UserService
     private SharedInfoProfile profile_;
     private IServiceLogger logger_;
     private PlatformConfig config_;
-    private GameRules gameRules_;
+    public GameRules GameRules { get; private set; }
 
     public UserSelections Selections { get; private set; } = new UserSelections();
     public UserInformation UserInfo { get; private set; } = new UserInformation();
@@ -35,7 +35,7 @@ public class UserService
 
     public void SetGameRules(GameRules rules)
     {
-        gameRules_ = rules;
+        GameRules = rules;
     }
 
     public void Login(string username, string password, Client.LoginType loginType, int a, int b)

@@ -28,6 +28,9 @@ public class BootTests
         Assert.Equal("Yes", GlobalServiceLocator.LocalizationService.GetLocalizedString("GUI_YES"));
         Assert.Equal(new[] { 1, 2, 3 }, GlobalServiceLocator.AchievementService.GetAchievements().Select(a => a.id));
         Assert.Single(GlobalServiceLocator.TauntService.GetTauntData());
+        var rules = GlobalServiceLocator.GameRulesService.GetGameRules();
+        Assert.NotEmpty(rules.Roles);
+        Assert.All(new[] { GlobalServiceLocator.LobbyService.GameRules, GlobalServiceLocator.GameService.GameRules, GlobalServiceLocator.UserService.GameRules }, r => Assert.Same(rules, r));
         // The account button shows the selected lobby icon's image, read through the asset service.
         var icon = UnityEngine.Object.FindObjectOfType<AccountInfoButtonController>();
         scene.Until(() => icon.ItemImage.sprite != null);
