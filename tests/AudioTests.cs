@@ -27,7 +27,7 @@ public class AudioTests
         var settings = GlobalServiceLocator.UserService.Settings;
         settings.MusicVolume = 0.25f;
         settings.MusicMuted = true;
-        audio.ApplyUserSettings();
+        GlobalServiceLocator.UserService.SetUILanguage(settings.UILanguage);
         Assert.Equal((0.25f, true, false), (track.volume, track.mute, effects.mute));
 
         Exception missing = null;

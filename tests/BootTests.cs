@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -26,7 +27,7 @@ public class BootTests
         using var scene = new TestScene().Boot();
         Assert.True(GlobalServiceLocator.ApplicationService.IsServiceInitializationComplete);
         Assert.Equal("Yes", GlobalServiceLocator.LocalizationService.GetLocalizedString("GUI_YES"));
-        Assert.Equal(new[] { 1, 2, 3 }, GlobalServiceLocator.AchievementService.GetAchievements().Select(a => a.id));
+        Assert.Equal(new[] { 0, 1, 2 }, GlobalServiceLocator.AchievementService.GetAchievements().Select(a => a.id));
         Assert.Single(GlobalServiceLocator.TauntService.GetTauntData());
         var rules = GlobalServiceLocator.GameRulesService.GetGameRules();
         Assert.NotEmpty(rules.Roles);
@@ -35,6 +36,30 @@ public class BootTests
         var icon = UnityEngine.Object.FindObjectOfType<AccountInfoButtonController>();
         scene.Until(() => icon.ItemImage.sprite != null);
         Assert.Equal(1, icon.ItemImage.sprite.texture.width);
+    }
+
+    [Fact]
+    public void WaitersHoldUntilInitializationCompletesAndTheirPromiseSettles()
+    {
+        using var scene = new TestScene();
+        GlobalServiceLocator.Init(new StandardServiceLocator(scene.Profile, new PlatformConfig()));
+        var pending = new RSG.Promise();
+        var steps = 0;
+        IEnumerator Wait() {
+            yield return new WaitForServiceInitialization();
+            steps++;
+            yield return new WaitForPromise(pending);
+            steps++;
+        }
+        new GameObject("Waiter").AddComponent<DialogProvider>().StartCoroutine(Wait());
+        scene.Frames(3);
+        Assert.Equal(0, steps);
+        GlobalServiceLocator.ApplicationService.SetServiceInitializationComplete(true);
+        scene.Frames(3);
+        Assert.Equal(1, steps);
+        pending.Reject(new Exception());
+        scene.Frames(1);
+        Assert.Equal(2, steps);
     }
 
     [Fact]

@@ -70,10 +70,10 @@ public class DebugToolsTests
         panel.HandleClickTestShareWinPopup();
         panel.WinningGroupsDropdown.value = 19;
         panel.HandleClickTestShareWinPopup();
-        Assert.Equal(L("GUI_SHARE_WIN_TITLE19"), Assert.Single(Shown<ShareWinPopupController>(canvas)).TitleText.text);
+        Assert.Equal("Lovers won!", Assert.Single(Shown<ShareWinPopupController>(canvas)).TitleText.text);
 
         panel.OnAchievementValueChanged(2);
-        Assert.Equal(L("GUI_ACHIEVEMENT_DESC2"), panel.AchievementDescText.text);
+        Assert.Equal("Survive until the end of a game.", panel.AchievementDescText.text);
         panel.HandleClickTestWebPremiumPopup();
         panel.HandleClickTestMobilePremiumPopup();
         var premium = Shown<PremiumPopupController>(canvas);

@@ -16,7 +16,7 @@ public class LoginTests
     }
 
     /// <summary>AutoPartyController asks for a party on each completed login.</summary>
-    static bool Completed(TestScene scene) => scene.Server.Received.ToList().Any(l => l.StartsWith("CreateParty"));
+    static bool Completed(TestScene scene) => scene.Server.Received.Any(l => l.StartsWith("CreateParty"));
 
     [Fact]
     public void LoginFillsTheAccountPanel()
@@ -26,6 +26,8 @@ public class LoginTests
         Assert.Equal("alice", Account.accountNameLabel.text);
         Assert.Equal("100", Account.paidCurrencyLabel.text);
         Assert.Equal("500", Account.freeCurrencyLabel.text);
+        Assert.Equal(1, GlobalServiceLocator.UserService.Selections.lobbyIcon);
+        Assert.True(GlobalServiceLocator.UserService.Inventory.OwnsItem(UserItemType.AccountItem, 0));
     }
 
     [Fact]
@@ -51,8 +53,14 @@ public class LoginTests
         scene.Until(() => Account.freeCurrencyLabel.text == "42");
         Assert.Equal("100", Account.paidCurrencyLabel.text);
 
+        int Pings() => scene.Server.Received.Count(l => l.StartsWith("Ping"));
         EngineLoop.SendApplicationPause(true);
+        scene.Frames(3);
+        System.Threading.Thread.Sleep(50);
+        Assert.Equal(0, Pings());
         EngineLoop.SendApplicationPause(false);
-        scene.Until(() => scene.Server.Received.ToList().Count(l => l.StartsWith("Ping")) == 1);
+        scene.Until(() => Pings() > 0);
+        scene.Frames(3);
+        Assert.Equal(1, Pings());
     }
 }

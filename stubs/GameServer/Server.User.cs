@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 
 public partial class Server
 {
-    /// <summary>Accounts are made on first login with the password given then.</summary>
+    /// <summary>Accounts are made on first login with the password given then, lobby icon 1 and account item 0.</summary>
     private readonly Dictionary<string, string> passwords_ = new Dictionary<string, string>();
 
     private void OnLogin(Session session, JsonObject body)
@@ -21,7 +21,7 @@ public partial class Server
         }
         passwords_[name] = password;
         session.UserName = name;
-        session.Send("LoginAccepted", new { UserName = name, TownPoints = 100, MeritPoints = 500, LobbyIcon = 0, AccountItems = new int[0] });
+        session.Send("LoginAccepted", new { UserName = name, TownPoints = 100, MeritPoints = 500, LobbyIcon = 1, AccountItems = new[] { 0 } });
     }
 
     /// <summary>Acknowledged by the log line that every request gets.</summary>

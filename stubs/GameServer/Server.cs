@@ -1,5 +1,6 @@
 // Stand-in for the game server: listens on 127.0.0.1 and hands each request line to its On<Name> handler.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
@@ -15,7 +16,7 @@ public partial class Server
     public int Port { get; private set; }
 
     /// <summary>Every request line received, in order.</summary>
-    public readonly List<string> Received = new List<string>();
+    public readonly ConcurrentQueue<string> Received = new ConcurrentQueue<string>();
 
     /// <summary>Port 0 picks a free one.</summary>
     public void Start(int port)
@@ -46,8 +47,8 @@ public partial class Server
             TcpClient client;
             try {
                 client = listener_.AcceptTcpClient();
-            } catch (SocketException) {
-                return;
+            } catch (Exception ex) when (ex is SocketException || ex is InvalidOperationException) {
+                return; // stopped
             }
             var session = new Session(client);
             lock (sessions_) sessions_.Add(session);
@@ -64,7 +65,7 @@ public partial class Server
             var body = space < 0 ? new JsonObject() : JsonNode.Parse(line.Substring(space + 1)).AsObject();
             var handler = GetType().GetMethod("On" + name, BindingFlags.NonPublic | BindingFlags.Instance);
             Console.WriteLine("<- " + line);
-            lock (sessions_) Received.Add(line);
+            Received.Enqueue(line);
             if (handler == null) {
                 Console.WriteLine("   no handler for " + name);
                 continue;
