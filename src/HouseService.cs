@@ -1,12 +1,3 @@
-using System.Xml;
-
-public class HouseService : ILoaded<XmlDocument>
+public class HouseService : XmlDataService
 {
-    // Nothing in the game reads this file's data yet; the service keeps the document.
-    private XmlDocument data_;
-
-    public void Load(XmlDocument doc)
-    {
-        data_ = doc;
-    }
 }

@@ -1,19 +1,9 @@
-using System.Xml;
-
-public class PromotionService : ILoaded<XmlDocument>
+public class PromotionService : XmlDataService
 {
     private TOSNetworkService network_;
 
     public PromotionService(TOSNetworkService network)
     {
         network_ = network;
-    }
-
-    // Nothing in the game reads this file's data yet; the service keeps the document.
-    private XmlDocument data_;
-
-    public void Load(XmlDocument doc)
-    {
-        data_ = doc;
     }
 }

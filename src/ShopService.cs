@@ -1,7 +1,6 @@
-using System.Xml;
 using BMG;
 
-public class ShopService : ILoaded<XmlDocument>
+public class ShopService : XmlDataService
 {
     private TOSNetworkService network_;
     private SharedInfoProfile profile_;
@@ -18,14 +17,6 @@ public class ShopService : ILoaded<XmlDocument>
     }
 
     public IStore Store => config_.Store;
-
-    // Nothing in the game reads this file's data yet; the service keeps the document.
-    private XmlDocument data_;
-
-    public void Load(XmlDocument doc)
-    {
-        data_ = doc;
-    }
 
     public void SetUsername(string username)
     {

@@ -1,4 +1,3 @@
-using System;
 using RSG;
 using Salem.Loading;
 using UnityEngine;
