@@ -46,8 +46,10 @@ public static class FirstScene
         login.AddComponent<DesignModeLoginController>();
         login.AddComponent<AutoPartyController>();
 
+        // The home scene's account panel, opened by the login.
         var account = new GameObject("AccountInfo");
         account.SetActive(false);
+        login.AddComponent<HomeSceneLoader>().Home = account;
         var info = account.AddComponent<AccountInfoController>();
         info.accountNameLabel = Child<TextMeshProUGUI>(account, "AccountName");
         info.paidCurrencyLabel = Child<TextMeshProUGUI>(account, "PaidCurrency");
@@ -55,7 +57,6 @@ public static class FirstScene
         info.lobbyIconButton = Child<Button>(account, "LobbyIcon");
         var icon = info.lobbyIconButton.gameObject.AddComponent<AccountInfoButtonController>();
         icon.ItemImage = icon.gameObject.AddComponent<Image>();
-        account.SetActive(true);
         return app;
     }
 

@@ -32,10 +32,6 @@ public class BootTests
         var rules = GlobalServiceLocator.GameRulesService.GetGameRules();
         Assert.NotEmpty(rules.Roles);
         Assert.All(new[] { GlobalServiceLocator.LobbyService.GameRules, GlobalServiceLocator.GameService.GameRules, GlobalServiceLocator.UserService.GameRules }, r => Assert.Same(rules, r));
-        // The account button shows the selected lobby icon's image, read through the asset service.
-        var icon = UnityEngine.Object.FindObjectOfType<AccountInfoButtonController>();
-        scene.Until(() => icon.ItemImage.sprite != null);
-        Assert.Equal(1, icon.ItemImage.sprite.texture.width);
     }
 
     [Fact]

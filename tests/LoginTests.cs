@@ -1,4 +1,5 @@
 using System.Linq;
+using Services;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +29,9 @@ public class LoginTests
         Assert.Equal("500", Account.freeCurrencyLabel.text);
         Assert.Equal(1, GlobalServiceLocator.UserService.Selections.lobbyIcon);
         Assert.True(GlobalServiceLocator.UserService.Inventory.OwnsItem(UserItemType.AccountItem, 0));
+        // Icon 1 is Star.png (2x1), icon 0 Default.png (1x1).
+        Assert.Equal(2, Account.lobbyIconButton.GetComponent<AccountInfoButtonController>().ItemImage.sprite.texture.width);
+        Assert.Equal(Scene.Home, GlobalServiceLocator.ApplicationService.CurrentScene);
     }
 
     [Fact]
@@ -42,6 +46,8 @@ public class LoginTests
         scene.Frames(3);
         Assert.False(Completed(scene));
         Assert.Null(GlobalServiceLocator.UserService.UserInfo.Username);
+        Assert.Null(GameObject.Find("AccountInfo"));
+        Assert.Equal(Scene.Login, GlobalServiceLocator.ApplicationService.CurrentScene);
     }
 
     [Fact]

@@ -4,7 +4,16 @@ using UnityEngine.Events;
 
 namespace TMPro {
     public class TMP_Text : Behaviour {
-        public string text { get; set; } = "";
+        string text_ = "";
+
+        // Nothing is drawn, so a change to a shown text is printed instead.
+        public string text {
+            get { return text_; }
+            set {
+                if (value != text_ && gameObject.activeInHierarchy) Debug.Log(gameObject.name + ": " + value);
+                text_ = value;
+            }
+        }
         public void SetText(string text) { this.text = text; }
     }
 
