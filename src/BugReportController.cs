@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Starts a bug report when a two-finger touch is seen on three frames within the window.
+/// Starts a bug report when three two-finger touches begin within the window.
 /// </summary>
 public class BugReportController : MonoBehaviour
 {
@@ -11,6 +11,7 @@ public class BugReportController : MonoBehaviour
     public float tripleTapWindow = 1.0f; // window in seconds
     private int tapCount = 0;
     private float timeRemaining = 0.0f;
+    private bool twoFingersDown = false;
 
     // Use this for initialization
     void Start()
@@ -21,7 +22,9 @@ public class BugReportController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.multiTouchEnabled == true && Input.touchCount == 2)
+        bool twoFingers = Input.multiTouchEnabled == true && Input.touchCount == 2;
+        // A touch counts once, on the frame that it begins.
+        if (twoFingers && !twoFingersDown)
         {
             // The first contact opens the window; more counts only land while time remains.
             if (tapCount == 0) {
@@ -36,11 +39,12 @@ public class BugReportController : MonoBehaviour
                 }
             }
         }
+        twoFingersDown = twoFingers;
 
-        // The count is not reset when the window runs out, so a stale count stops later taps from
-        // reopening the window.
         if (timeRemaining > 0) {
             timeRemaining -= Time.deltaTime;
+            // Once the window runs out, the next touch opens a new one.
+            if (timeRemaining <= 0) tapCount = 0;
         }
 
     }

@@ -17,6 +17,11 @@ public class GameRulesService : ILoaded<XmlDocument>
         }
         foreach (XmlElement e in doc.SelectNodes("/GameRules/WinningGroups/WinningGroup"))
             rules.WinningGroups.Add(new WinningGroup { Id = int.Parse(e.GetAttribute("id")), IsDraw = e.GetAttribute("isDraw") == "true" });
+        foreach (XmlElement e in doc.SelectNodes("/GameRules/GameModes/GameMode"))
+        {
+            var mode = new GameMode { Id = int.Parse(e.GetAttribute("id")), Name = e.GetAttribute("name") };
+            rules.GameModes[mode.Id] = mode;
+        }
         gameRules_ = rules;
     }
 

@@ -95,11 +95,14 @@ public class DebugToolsTests
         Assert.Contains("Version: 1.0.0.1\nPlatform: Android\n", text);
         Assert.Contains("[Log] before the report", text);
 
-        Tap(); scene.Frames(10); Tap(); Tap(); Tap();
-        Assert.Single(Reports());
+        // An incomplete attempt lets its window run out; one long touch counts once.
+        Tap(); Tap(); scene.Frames(10); Tap(); Tap(); Tap();
+        Assert.Equal(2, Reports().Length);
+        Input.touchCount = 2; scene.Frames(5); Input.touchCount = 0; scene.Frames(1);
+        Assert.Equal(2, Reports().Length);
 
         Debug.LogException(new Exception("quiet"));
-        Assert.Single(Reports());
+        Assert.Equal(2, Reports().Length);
         GlobalServiceLocator.ApplicationService.AutoBugReportEnabled = true;
         Debug.LogException(new Exception("boom"));
         Assert.Contains("[Exception] Exception: boom", File.ReadAllText(Reports().Max()));

@@ -29,6 +29,7 @@ public class FriendTests
         Friends.OnHostSetPartyConfigs += (brand, mode, result) => results.Add(result);
         Friends.HostSetPartyConfig(1, 2);
         scene.Until(() => results.Count == 1);
+        Assert.Equal((2, "Custom"), (Friends.GameMode.Id, Friends.GameMode.Name));
 
         Friends.LeaveParty();
         scene.Until(() => !Friends.InParty);

@@ -15,8 +15,9 @@ public partial class Server
     private void OnInviteFriend(Session session, JsonObject body)
     {
         var name = (string)body["UserName"];
-        session.Send("FriendRequestSent", new { Success = !string.IsNullOrEmpty(name) && name != session.UserName });
-        Deliver(name, "FriendRequestReceived", new { session.UserName });
+        var success = !string.IsNullOrEmpty(name) && name != session.UserName;
+        session.Send("FriendRequestSent", new { Success = success });
+        if (success) Deliver(name, "FriendRequestReceived", new { session.UserName });
     }
 
     private void OnAcceptFriendRequest(Session session, JsonObject body)

@@ -17,11 +17,11 @@ public partial class Server
         }
     }
 
-    /// <summary>The line comes back to its sender as after-game chat at the sender's position.</summary>
+    /// <summary>The line comes back to its sender as after-game chat at the sender's position; a sender with none gets nothing.</summary>
     private void OnChatMessage(Session session, JsonObject body)
     {
-        positions_.TryGetValue(session.UserName ?? "", out var position);
-        session.Send("AfterGameChat", new { Position = position, Message = (string)body["Message"] });
+        if (positions_.TryGetValue(session.UserName ?? "", out var position))
+            session.Send("AfterGameChat", new { Position = position, Message = (string)body["Message"] });
     }
 
     private void OnSystemCommand(Session session, JsonObject body)
