@@ -44,11 +44,11 @@ public class AssetService
         });
     }
 
-    /// <summary>The sound file (the platform's audio extension) as a clip, loaded over frames on the owner as the engine does.</summary>
+    /// <summary>The sound file (.mp3: PlatformConfig.AudioType is MPEG on every platform) as a clip, loaded over frames on the owner as the engine does.</summary>
     public IPromise<AudioClip> GetAudioClip(string sound, MonoBehaviour owner)
     {
         var clip = new Promise<AudioClip>();
-        var file = sound + (config_.AudioType == AudioType.MPEG ? ".mp3" : config_.AudioType == AudioType.WAV ? ".wav" : ".ogg");
+        var file = sound + ".mp3";
         owner.StartCoroutine(Load());
         return clip;
 

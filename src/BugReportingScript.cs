@@ -37,3 +37,7 @@ public class BugReportingScript : MonoBehaviour {
         Debug.Log("Bug report written: " + path);
     }
 }
+
+namespace BugReporting
+{
+}

@@ -10,18 +10,35 @@ public class FriendService : IFriendService
     public FriendService(TOSNetworkService network)
     {
         network_ = network;
-        On<FriendsListBody>("FriendsList", b => RaiseOnFriendsList(Friends = b.Friends));
-        On<Friend>("FriendAdded", f => { (Friends = Friends ?? new List<Friend>()).Add(f); RaiseOnFriendAdded(f); });
+        On<FriendsListBody>("FriendsList", b => {
+            Friends = b.Friends;
+            RaiseOnFriendsList(Friends);
+        });
+        On<Friend>("FriendAdded", f => {
+            Friends = Friends ?? new List<Friend>();
+            Friends.Add(f);
+            RaiseOnFriendAdded(f);
+        });
         On<Friend>("FriendUpdated", f => Raise(Replace(Friends, x => x.UserName == f.UserName, f), RaiseOnFriendUpdated));
         On<Friend>("FriendRemoved", f => Raise(Take(Friends, x => x.UserName == f.UserName), RaiseOnFriendRemoved));
         On<FriendChatBody>("FriendMessage", HandleFriendMessage);
         On<FriendRequestSentBody>("FriendRequestSent", b => RaiseOnAddFriendRequest(b.Success));
-        On<FriendRequest>("FriendRequestReceived", r => { FriendRequests.Add(r); RaiseOnReceivedFriendRequests(new List<FriendRequest> { r }); });
+        On<FriendRequest>("FriendRequestReceived", r => {
+            FriendRequests.Add(r);
+            RaiseOnReceivedFriendRequests(new List<FriendRequest> { r });
+        });
         On<FriendRequest>("FriendRequestRemoved", r => Raise(Take(FriendRequests, x => x.UserName == r.UserName), RaiseOnRemoveFriendRequest));
-        On<PartyInvite>("PartyInviteReceived", i => { var invite = new PartyInvite(i.PartyId, i.HostUsername); PartyInvites.Add(invite); RaiseOnAddPartyInvite(invite); });
+        On<PartyInvite>("PartyInviteReceived", i => {
+            var invite = new PartyInvite(i.PartyId, i.HostUsername);
+            PartyInvites.Add(invite);
+            RaiseOnAddPartyInvite(invite);
+        });
         On<PartyInvite>("PartyInviteWithdrawn", i => Raise(Take(PartyInvites, x => x.PartyId == i.PartyId), RaiseOnRemovePartyInvite));
         On<PartyBody>("PartyJoined", HandlePartyJoined);
-        On<PartyMember>("PartyMemberAdded", m => { PartyMembers.Add(m); RaiseOnAddPartyMember(m); });
+        On<PartyMember>("PartyMemberAdded", m => {
+            PartyMembers.Add(m);
+            RaiseOnAddPartyMember(m);
+        });
         On<PartyMember>("PartyMemberUpdated", m => Raise(Replace(PartyMembers, x => x.UserName == m.UserName, m), RaiseOnUpdatePartyMember));
         On<PartyMember>("PartyMemberLeft", m => Raise(Take(PartyMembers, x => x.UserName == m.UserName), RaiseOnPartyMemberLeft));
         On<PartyMember>("PartyMemberKicked", m => Raise(Take(PartyMembers, x => x.UserName == m.UserName), RaiseOnPartyMemberKicked));
@@ -30,12 +47,22 @@ public class FriendService : IFriendService
         On<PartyMemberInvite>("PartyMemberInvite", i => {
             var known = Take(PartyMemberInvites, x => x.Username == i.Username);
             PartyMemberInvites.Add(i);
-            if (known == null) RaiseOnReceivedPartyMemberInvites(new List<PartyMemberInvite> { i }); else RaiseOnPartyMemberInviteUpdated(i);
+            if (known == null) {
+                RaiseOnReceivedPartyMemberInvites(new List<PartyMemberInvite> { i });
+            } else {
+                RaiseOnPartyMemberInviteUpdated(i);
+            }
         });
         On<PartyBody>("PartyLeft", b => ResetParty());
-        On<PartyBody>("PartyJoinFailed", b => { PendingPartyInvite = null; RaiseOnPartyJoinFailed(); });
+        On<PartyBody>("PartyJoinFailed", b => {
+            PendingPartyInvite = null;
+            RaiseOnPartyJoinFailed();
+        });
         On<FriendChatBody>("KickedFromParty", HandleKickedFromParty);
-        On<FriendChatBody>("PartyChatMessage", b => { PartyChatMessages.Add(new PartyChatMessageData(b.UserName, b.Message, DateTime.Now)); RaiseOnPartyChatMessage(PartyChatMessages.Last()); });
+        On<FriendChatBody>("PartyChatMessage", b => {
+            PartyChatMessages.Add(new PartyChatMessageData(b.UserName, b.Message, DateTime.Now));
+            RaiseOnPartyChatMessage(PartyChatMessages.Last());
+        });
         On<PartyConfigBody>("HostSetPartyConfigResult", HandleHostSetPartyConfigResult);
         On<LobbyTypeBody>("PartyLobbyTypeChanged", b => RaiseOnPartyLobbyTypeChanged(b.LobbyType));
     }
@@ -201,12 +228,50 @@ public class FriendService : IFriendService
         RaiseOnRemovedKick();
     }
 }
-public class FriendNameBody { public string UserName; }
-public class FriendChatBody : FriendNameBody { public string Message; }
-public class FriendRequestSentBody { public bool Success; }
-public class FriendsListBody { public List<Friend> Friends; }
-public class PartyBody { public List<PartyMember> Members = new List<PartyMember>(); }
-public class PartyInviteResponseBody { public int PartyId; public string HostUsername; public PartyResponse Response; }
-public class GameModeBody { public int GameMode; }
-public class PartyConfigBody : GameModeBody { public int Brand; public int Result; }
-public class LobbyTypeBody { public int LobbyType; }
+public class FriendNameBody
+{
+    public string UserName;
+}
+
+public class FriendChatBody : FriendNameBody
+{
+    public string Message;
+}
+
+public class FriendRequestSentBody
+{
+    public bool Success;
+}
+
+public class FriendsListBody
+{
+    public List<Friend> Friends;
+}
+
+public class PartyBody
+{
+    public List<PartyMember> Members = new List<PartyMember>();
+}
+
+public class PartyInviteResponseBody
+{
+    public int PartyId;
+    public string HostUsername;
+    public PartyResponse Response;
+}
+
+public class GameModeBody
+{
+    public int GameMode;
+}
+
+public class PartyConfigBody : GameModeBody
+{
+    public int Brand;
+    public int Result;
+}
+
+public class LobbyTypeBody
+{
+    public int LobbyType;
+}

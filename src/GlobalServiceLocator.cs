@@ -30,6 +30,4 @@ public static class GlobalServiceLocator
     public static CauldronService CauldronService => Instance.CauldronService;
     public static LiveTilesService LiveTilesService => Instance.LiveTilesService;
     public static ITauntService TauntService => Instance.TauntService;
-    public static FacebookService FacebookService => Instance.FacebookService;
-    public static IPlatformService PlatformService => Instance.PlatformService;
 }

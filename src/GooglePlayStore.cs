@@ -5,21 +5,8 @@ namespace Platform
 {
     public class GooglePlayStore : IStore
     {
-        public MonoBehaviour Owner;
-        public string RedeemURL;
-        public string Environment;
-
         public GooglePlayStore(MonoBehaviour owner, string redeemUrl, string environment)
         {
-            Owner = owner;
-            RedeemURL = redeemUrl;
-            Environment = environment;
-        }
-
-        public bool Purchase(string productId)
-        {
-            Debug.LogFormat("[GooglePlayStore] Purchase of {0} refused: no billing service", productId);
-            return false;
         }
     }
 }

@@ -45,6 +45,4 @@ public abstract class IServiceLocator
     public CauldronService CauldronService => cauldronService_;
     public LiveTilesService LiveTilesService => liveTilesService_;
     public ITauntService TauntService => tauntService_;
-    public FacebookService FacebookService => facebookService_;
-    public IPlatformService PlatformService => platformService_;
 }

@@ -1,4 +1,3 @@
 public interface IStore
 {
-    bool Purchase(string productId);
 }

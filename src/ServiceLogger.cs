@@ -23,7 +23,3 @@ namespace BMG
         }
     }
 }
-
-namespace BugReporting
-{
-}

@@ -16,8 +16,6 @@ public class ShopService : XmlDataService
         logger_ = logger;
     }
 
-    public IStore Store => config_.Store;
-
     public void SetUsername(string username)
     {
         username_ = username;

@@ -27,8 +27,6 @@ public class TOSNetworkService
         logger_.IsEnabled = true;
     }
 
-    public bool IsConnected => client_ != null && client_.Connected;
-
     public void RegisterHandler<T>(string message, Action<T> handler)
     {
         handlers_[message] = json => handler(JsonUtility.FromJson<T>(json));

@@ -76,7 +76,6 @@ public class BurgerMenuTests
         Assert.True(Application.quitRequested);
     }
 
-    // Passes once issues 4-6 land: login, AutoPartyController's party, LeaveLobby sent, ResetParty.
     [Fact]
     public void InAPartyTheMenuLeavesTheLobbyAndResetsTheParty()
     {

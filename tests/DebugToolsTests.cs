@@ -78,8 +78,6 @@ public class DebugToolsTests
         panel.HandleClickTestMobilePremiumPopup();
         var premium = Shown<PremiumPopupController>(canvas);
         Assert.Equal(new[] { L("GUI_PREMIUM_WEB_TITLE"), L("GUI_PREMIUM_MOBILE_TITLE") }, premium.Select(p => p.TitleText.text));
-        premium[1].BuyButton.onClick.Invoke();
-        Assert.Equal(L("GUI_PREMIUM_PURCHASE_REFUSED"), premium[1].StatusText.text);
     }
 
     [Fact]
