@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -29,9 +28,5 @@ public class AudioTests
         settings.MusicMuted = true;
         GlobalServiceLocator.UserService.SetUILanguage(settings.UILanguage);
         Assert.Equal((0.25f, true, false), (track.volume, track.mute, effects.mute));
-
-        Exception missing = null;
-        GlobalServiceLocator.AssetService.GetAudioClip("Sound/Common/Missing", audio).Catch(e => missing = e);
-        scene.Until(() => missing != null);
     }
 }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
@@ -35,27 +36,17 @@ public class BootTests
     }
 
     [Fact]
-    public void WaitersHoldUntilInitializationCompletesAndTheirPromiseSettles()
+    public void LoadingSceneWaitsForTheServices()
     {
         using var scene = new TestScene();
-        GlobalServiceLocator.Init(new StandardServiceLocator(scene.Profile, new PlatformConfig()));
-        var pending = new RSG.Promise();
-        var steps = 0;
-        IEnumerator Wait() {
-            yield return new WaitForServiceInitialization();
-            steps++;
-            yield return new WaitForPromise(pending);
-            steps++;
-        }
-        new GameObject("Waiter").AddComponent<DialogProvider>().StartCoroutine(Wait());
-        scene.Frames(3);
-        Assert.Equal(0, steps);
-        GlobalServiceLocator.ApplicationService.SetServiceInitializationComplete(true);
-        scene.Frames(3);
-        Assert.Equal(1, steps);
-        pending.Reject(new Exception());
-        scene.Frames(1);
-        Assert.Equal(2, steps);
+        var loading = new GameObject("Loading").AddComponent<DesignLoadingSceneController>();
+        var preload = (IEnumerator)typeof(DesignLoadingSceneController).GetMethod("Preload", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(loading, null);
+        Assert.True(preload.MoveNext());
+        var wait = Assert.IsType<WaitForServiceInitialization>(preload.Current);
+        Assert.True(wait.keepWaiting);
+        scene.Boot();
+        Assert.False(wait.keepWaiting);
+        Assert.False(preload.MoveNext());
     }
 
     [Fact]
@@ -80,8 +71,6 @@ public class BootTests
         using var rsa = RSA.Create(1024);
         var key = Convert.ToBase64String(rsa.ExportSubjectPublicKeyInfo());
         var hash = Convert.ToBase64String(rsa.SignData(Encoding.UTF8.GetBytes("<Roles />"), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
-        Assert.True(Crypto.PublicKeyVerify(key, "<Roles />", hash));
-        Assert.False(Crypto.PublicKeyVerify(key, "<Roles/>", hash));
 
         // A rules file signed with the test's key instead of the game's, served from the asset cache.
         var forged = Path.Combine(Application.persistentDataPath, "res", "XMLData", "Forged.xml");

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Services;
 using UnityEngine;
@@ -79,32 +78,24 @@ public class BurgerMenuTests
     [Fact]
     public void InAPartyTheMenuLeavesTheLobbyAndResetsTheParty()
     {
-        var console = new StringWriter();
-        var was = Console.Out;
-        Console.SetOut(TextWriter.Synchronized(console));
-        try {
-            using var scene = new TestScene(withServer: true);
-            PlayerPrefs.SetString("Login.Username", "alice");
-            PlayerPrefs.SetString("Login.Password", "secret");
-            scene.Boot();
-            var friends = GlobalServiceLocator.FriendService;
-            scene.Until(() => friends.InParty);
-            var menu = Menu(scene);
-            var app = GlobalServiceLocator.ApplicationService;
-            app.CurrentScene = Scene.Home;
-            menu.SetupForScene();
-            Assert.True(menu.LeavePartyGO.activeSelf);
-            app.CurrentScene = Scene.Lobby;
-            menu.HandleClickBurgerButton();
-            var status = new List<bool>();
-            friends.OnPartyStatusChanged += status.Add;
-            menu.HandleClickLeaveLobbyButton();
-            Confirm(DialogDetails.Button.YES);
-            Assert.Equal(new[] { false }, status);
-            Assert.False(friends.InParty || menu.MainPanelDrawer.IsShown);
-            scene.Until(() => console.ToString().Contains("<- LeaveLobby"));
-        } finally {
-            Console.SetOut(was);
-        }
+        using var scene = new TestScene(withServer: true);
+        PlayerPrefs.SetString("Login.Username", "alice");
+        PlayerPrefs.SetString("Login.Password", "secret");
+        scene.Boot();
+        var friends = GlobalServiceLocator.FriendService;
+        scene.Until(() => friends.InParty);
+        var menu = Menu(scene);
+        // The completed login has opened the home scene.
+        menu.SetupForScene();
+        Assert.True(menu.LeavePartyGO.activeSelf);
+        GlobalServiceLocator.ApplicationService.CurrentScene = Scene.Lobby;
+        menu.HandleClickBurgerButton();
+        var status = new List<bool>();
+        friends.OnPartyStatusChanged += status.Add;
+        menu.HandleClickLeaveLobbyButton();
+        Confirm(DialogDetails.Button.YES);
+        Assert.Equal(new[] { false }, status);
+        Assert.False(friends.InParty || menu.MainPanelDrawer.IsShown);
+        scene.Until(() => scene.Server.Received.Contains("LeaveLobby {}"));
     }
 }

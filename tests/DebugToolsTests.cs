@@ -81,6 +81,20 @@ public class DebugToolsTests
     }
 
     [Fact]
+    public void InputTextTestButtonLogsOnceAndIsDisabled()
+    {
+        using var scene = new TestScene();
+        var logs = new List<string>();
+        Application.logMessageReceived += (message, trace, type) => logs.Add(message);
+        var test = new GameObject("InputTextTest").AddComponent<InputTextTest>();
+        test.submitClickButton = FirstScene.Child<UnityEngine.UI.Button>(test.gameObject, "Submit");
+        scene.Frames(1);
+        test.submitClickButton.onClick.Invoke();
+        Assert.Equal(new[] { "IT ACTUALLY WORKED" }, logs);
+        Assert.False(test.submitClickButton.enabled);
+    }
+
+    [Fact]
     public void TripleTwoFingerTapInsideTheWindowWritesOneReport()
     {
         using var scene = new TestScene().Boot();

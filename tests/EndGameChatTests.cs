@@ -85,12 +85,4 @@ public class EndGameChatTests
         scene.Until(() => scene.Server.Received.Contains("SystemCommand {\"Command\":1,\"Value\":\"1\"}"));
         Assert.Contains("SystemCommand {\"Command\":0,\"Value\":\"2\"}", scene.Server.Received);
     }
-
-    [Fact]
-    public void LeaveLobbyReachesTheServer()
-    {
-        using var scene = new TestScene(withServer: true).Boot();
-        GlobalServiceLocator.LobbyService.LeaveLobby();
-        scene.Until(() => scene.Server.Received.Contains("LeaveLobby {}"));
-    }
 }

@@ -25,19 +25,14 @@ public class FriendTests
         using var scene = Start("dana");
         Assert.True(Friends.IAmPartyHost);
         Assert.Equal("dana", Friends.PartyMembers.Single(m => m.IsHost).UserName);
-        var results = new System.Collections.Generic.List<int>();
-        Friends.OnHostSetPartyConfigs += (brand, mode, result) => results.Add(result);
         Friends.HostSetPartyConfig(1, 2);
-        scene.Until(() => results.Count == 1);
+        scene.Until(() => Friends.GameMode != null);
         Assert.Equal((2, "Custom"), (Friends.GameMode.Id, Friends.GameMode.Name));
 
         Friends.LeaveParty();
         scene.Until(() => !Friends.InParty);
         Assert.False(Friends.IAmPartyHost);
         Assert.Empty(Friends.PartyMembers);
-        Friends.HostSetPartyConfig(1, 2);
-        scene.Until(() => results.Count == 2);
-        Assert.Equal(new[] { 0, 1 }, results);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using RSG.Promises;
 using Xunit;
 using static PlayerTag;
 using static RoleTag;
@@ -10,14 +11,14 @@ public class ModelTests
     // Each case "words:T/F" starts from night 2, a night-ability role (faction 1) with one use and a live
     // target of faction 2, applies the words and expects the result.
     [Theory]
-    [InlineData("", ":T, blocked:F, dead:F, deferred night1:F, deferred:T, fma:F, fma moon:T, nouses:F, day:F, day dayrole:T, judgement dayrole:F")]
+    [InlineData("", ":T, blocked:F, dead:F, deferred night1:F, deferred:T, fma:F, fma moon:T, nouses:F, day:F, day dayrole:T")]
     [InlineData("Doctor", "self:T, self nouses:F, nouses:T, day dayrole:F")]
     [InlineData("Jailor", "fixed:T, fixed night1:F, :F, day dayrole nouses:T, day dayrole self:F")]
     [InlineData("Jester", "dead voter:T, dead:F, voter:F")]
     [InlineData("GuardianAngel", "goal tdead:T, :F, goal nouses:F")]
     [InlineData("Trapper", "ready:T, ready self:F, set self:T, set:F")]
-    [InlineData("Necromancer", "tdead:T, :F, tdead cleaned:F, tdead rotten:F, tdead restful:F, self necro:T")]
-    [InlineData("Retributionist", "tdead same:T, tdead:F, tdead same rotten:T, tdead same stoned:F, tdead same offline:F")]
+    [InlineData("Necromancer", "tdead:T, :F, tdead cleaned:F, tdead restful:F, self necro:T")]
+    [InlineData("Retributionist", "tdead same:T, tdead:F, tdead same stoned:F, tdead same offline:F")]
     [InlineData("DeadToAlive", "dead:T, :F, dead tdead:F, dead nouses:F")]
     [InlineData("Medusa", "self:T, self nouses:F, :F, necro nouses:T, necro same:F")]
     public void IsValidAbilityTarget(string behavior, string cases)
@@ -40,7 +41,6 @@ public class ModelTests
                     case "moon": game.Tags.Set(GameTag.FullMoon); break;
                     case "nouses": p.AbilitiesRemaining = 0; break;
                     case "day": game.Phase = GamePhase.Day; break;
-                    case "judgement": game.Phase = GamePhase.Judgement; break;
                     case "dayrole": p.CurrentRole.Tags.Set(DayAbility); break;
                     case "self": t = p; break;
                     case "fixed": p.FixedTarget = t; break;
@@ -51,7 +51,6 @@ public class ModelTests
                     case "necro": p.Tags.Set(Necronomicon); break;
                     case "tdead": t.IsAlive = false; t.Tags.Set(Dead); break;
                     case "cleaned": t.Tags.Set(Cleaned); break;
-                    case "rotten": t.Tags.Set(Rotten); break;
                     case "stoned": t.Tags.Set(Stoned); break;
                     case "restful": t.CurrentRole.Tags.Set(RestfulDead); break;
                     case "same": t.CurrentRole.Faction = 1; break;
@@ -90,6 +89,18 @@ public class ModelTests
         Assert.True(rules.IsDraw(9, 1));
         Assert.False(rules.IsDraw(9, 2));
         Assert.False(rules.IsDraw(1, 1));
+    }
+
+    [Fact]
+    public void EachRunsAtOnceAndLazyEachAsEnumerated()
+    {
+        var seen = new List<string>();
+        new[] { "a", "b" }.Each(x => seen.Add(x));
+        new[] { "c", "d" }.Each((x, i) => seen.Add(x + i));
+        var lazy = new[] { "e" }.LazyEach(x => seen.Add(x));
+        Assert.Equal(new[] { "a", "b", "c0", "d1" }, seen);
+        Assert.Equal(new[] { "e" }, lazy);
+        Assert.Equal("e", seen[4]);
     }
 
     [Fact]

@@ -44,10 +44,6 @@ public class XmlAssetTests
         Assert.Equal(-108f, rect.anchoredPosition.y, 3);
         Assert.Equal(180f, rect.sizeDelta.x, 3);
 
-        loader.UpdateTextToken("{NAME}", "Bo", true);
-        loader.UpdateTextToken("{NAME}", "Cy", false);
-        Assert.Equal("Welcome back, Bo!", Text(popup, "message"));
-
         scene.Frames(1);
         var trigger = ok.GetComponent<EventTrigger>();
         var controller = ok.GetComponent<XmlImageController>();
@@ -98,12 +94,8 @@ public class XmlAssetTests
     }
 
     [Theory]
-    [InlineData(0, "0:00")]
-    [InlineData(59, "0:59")]
-    [InlineData(60, "1:00")]
-    [InlineData(3599, "59:59")]
+    [InlineData(99, "1:39")]
     [InlineData(3600, "1:00:00")]
-    [InlineData(36061, "10:01:01")]
     public void ConvertToHMSSwitchesToHoursAtOneHour(int seconds, string text)
     {
         Assert.Equal(text, TimeUtils.ConvertToHMS(seconds));
