@@ -8,10 +8,7 @@ namespace RSG
     public interface IPromise
     {
         IPromise Then(Action onResolved);
-        IPromise Then(Func<IPromise> onResolved);
-        IPromise<C> Then<C>(Func<IPromise<C>> onResolved);
         IPromise Catch(Action<Exception> onRejected);
-        void Done();
     }
 
     public interface IPromise<T>
@@ -21,7 +18,6 @@ namespace RSG
         IPromise<C> Then<C>(Func<T, IPromise<C>> onResolved);
         IPromise<C> Then<C>(Func<T, C> onResolved);
         IPromise<T> Catch(Action<Exception> onRejected);
-        void Done();
     }
 
     // The settled state and the callbacks waiting for it; a callback added after settling runs at once.

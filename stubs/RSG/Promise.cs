@@ -7,8 +7,6 @@ namespace RSG
     {
         readonly Settler<object> s_ = new Settler<object>();
 
-        public PromiseState CurState { get { return s_.State; } }
-
         public static IPromise Resolved() { var p = new Promise(); p.Resolve(); return p; }
         public static IPromise Rejected(Exception ex) { var p = new Promise(); p.Reject(ex); return p; }
 
@@ -22,22 +20,6 @@ namespace RSG
             return p;
         }
 
-        public IPromise Then(Func<IPromise> onResolved)
-        {
-            var p = new Promise();
-            IPromise next = null;
-            s_.Watch(_ => { if (Settler<object>.Try(p.Reject, () => next = onResolved())) next.Then(p.Resolve).Catch(p.Reject); }, p.Reject);
-            return p;
-        }
-
-        public IPromise<C> Then<C>(Func<IPromise<C>> onResolved)
-        {
-            var p = new Promise<C>();
-            IPromise<C> next = null;
-            s_.Watch(_ => { if (Settler<object>.Try(p.Reject, () => next = onResolved())) next.Then(p.Resolve).Catch(p.Reject); }, p.Reject);
-            return p;
-        }
-
         // The returned promise resolves when this one does, or once the handler has run on a rejection.
         public IPromise Catch(Action<Exception> onRejected)
         {
@@ -45,8 +27,5 @@ namespace RSG
             s_.Watch(_ => p.Resolve(), ex => { if (Settler<object>.Try(p.Reject, () => onRejected(ex))) p.Resolve(); });
             return p;
         }
-
-        // Ends a chain: a rejection nobody handled is written to the error output.
-        public void Done() { Catch(ex => Console.Error.WriteLine(ex)); }
     }
 }

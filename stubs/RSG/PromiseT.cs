@@ -7,8 +7,6 @@ namespace RSG
     {
         readonly Settler<T> s_ = new Settler<T>();
 
-        public PromiseState CurState { get { return s_.State; } }
-
         public static IPromise<T> Resolved(T value) { var p = new Promise<T>(); p.Resolve(value); return p; }
         public static IPromise<T> Rejected(Exception ex) { var p = new Promise<T>(); p.Reject(ex); return p; }
 
@@ -54,7 +52,5 @@ namespace RSG
             s_.Watch(p.Resolve, ex => { if (Settler<T>.Try(p.Reject, () => onRejected(ex))) p.Resolve(default(T)); });
             return p;
         }
-
-        public void Done() { Catch(ex => Console.Error.WriteLine(ex)); }
     }
 }

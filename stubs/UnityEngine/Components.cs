@@ -14,7 +14,6 @@ namespace UnityEngine {
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T[] GetComponents<T>() { return go.comps.OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
 
         public T GetComponentInParent<T>() {
             for (var t = go.tr; (object)t != null; t = t.parent_) {
@@ -64,7 +63,6 @@ namespace UnityEngine {
 
     public class MonoBehaviour : Behaviour {
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.Start(this, routine); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
     }
 
@@ -76,12 +74,10 @@ namespace UnityEngine {
 
     public class Canvas : Behaviour { }
 
-    public enum TransparencySortMode { Default, Perspective, Orthographic }
+    public enum TransparencySortMode { Default, Orthographic }
 
     public class Camera : Behaviour {
-        public static Camera main { get { return EngineLoop.Live().OfType<Camera>().FirstOrDefault(c => c.enabled); } }
-        public float orthographicSize { get; set; } = 5;
-        public bool orthographic { get; set; }
+        public float orthographicSize { get; } = 5;
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public TransparencySortMode transparencySortMode { get; set; }
     }

@@ -8,7 +8,6 @@ namespace UnityEngine {
         internal Transform tr;
         internal bool self = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) {
             tr = new Transform { go = this };
             comps.Add(tr);
@@ -71,8 +70,6 @@ namespace UnityEngine {
             n.go = this;
             n.parent_ = tr.parent_;
             n.kids = tr.kids;
-            n.localPosition = tr.localPosition;
-            n.localScale = tr.localScale;
             foreach (var k in n.kids) k.parent_ = n;
             if ((object)n.parent_ != null) n.parent_.kids[n.parent_.kids.IndexOf(tr)] = n;
             tr.destroyed = true;
@@ -91,25 +88,13 @@ namespace UnityEngine {
                 if (c is T t) return t;
             return default;
         }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false) {
-            if (!includeInactive && !activeInHierarchy) return default;
-            var r = GetComponent<T>();
-            foreach (var k in tr.kids) {
-                if (r != null) break;
-                r = k.go.GetComponentInChildren<T>(includeInactive);
-            }
-            return r;
-        }
     }
 
     public class Transform : Component {
         internal Transform parent_;
         internal List<Transform> kids = new List<Transform>();
 
-        public Vector3 localPosition { get; set; }
-        public Vector3 localScale { get; set; } = Vector3.one;
-        public Transform parent { get { return parent_; } set { SetParent(value); } }
+        public Transform parent { get { return parent_; } }
         public int childCount { get { return kids.Count; } }
 
         public Transform GetChild(int index) { return kids[index]; }

@@ -52,9 +52,7 @@ namespace UnityEngine {
             g.destroyed = g.tr.destroyed = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
 
         // As the engine's serializer: a fresh instance of each component gets the serialized fields (all fields of
         // stand-in types), with references into the copied hierarchy pointed at the copy.
@@ -134,6 +132,5 @@ namespace UnityEngine {
     public class RequireComponent : Attribute {
         internal readonly Type[] types;
         public RequireComponent(Type requiredComponent) { types = new[] { requiredComponent }; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { types = new[] { requiredComponent, requiredComponent2 }; }
     }
 }

@@ -6,9 +6,9 @@ using System.Text.Json;
 using System.Text.Json.Serialization.Metadata;
 
 namespace UnityEngine {
-    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, Android = 11 }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Application {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -59,13 +59,11 @@ namespace UnityEngine {
         static Screen() { Defaults(); }
         public static int sleepTimeout { get; set; }
         public static bool fullScreen { get; set; }
-        public static int width { get; set; }
         public static int height { get; set; }
 
         internal static void Defaults() {
             sleepTimeout = SleepTimeout.SystemSetting;
             fullScreen = false;
-            width = 1920;
             height = 1080;
         }
     }
@@ -98,14 +96,11 @@ namespace UnityEngine {
         static T Get<T>(string key, T defaultValue) { return prefs.TryGetValue(key, out var v) && v is T t ? t : defaultValue; }
 
         public static string GetString(string key) { return Get(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
         public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
         public static void SetString(string key, string value) { prefs[key] = value; }
         public static void SetInt(string key, int value) { prefs[key] = value; }
         public static void SetFloat(string key, float value) { prefs[key] = value; }
-        public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { prefs.Remove(key); }
         public static void DeleteAll() { prefs.Clear(); }
         public static void Save() { }
     }

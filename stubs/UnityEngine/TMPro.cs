@@ -23,7 +23,6 @@ namespace TMPro {
         public class SubmitEvent : UnityEvent<string> { }
 
         public string text { get; set; } = "";
-        public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        public SubmitEvent onSubmit { get; } = new SubmitEvent();
     }
 }

@@ -4,35 +4,33 @@ using UnityEngine.Events;
 
 namespace UnityEngine.UI {
     public class Image : Behaviour {
-        public enum Type { Simple, Sliced, Tiled, Filled }
+        public enum Type { Simple }
 
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
         public Type type { get; set; }
         public bool preserveAspect { get; set; }
-        public bool raycastTarget { get; set; } = true;
     }
 
     public class Button : Behaviour {
         public class ButtonClickedEvent : UnityEvent { }
 
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
         public bool interactable { get; set; } = true;
     }
 
     public class Dropdown : Behaviour {
         public class OptionData {
-            public OptionData() { }
             public OptionData(string text) { this.text = text; }
-            public string text { get; set; }
+            public string text { get; }
         }
 
         public class DropdownEvent : UnityEvent<int> { }
 
         int value_;
 
-        public List<OptionData> options { get; set; } = new List<OptionData>();
-        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+        public List<OptionData> options { get; } = new List<OptionData>();
+        public DropdownEvent onValueChanged { get; } = new DropdownEvent();
 
         public int value {
             get { return value_; }
