@@ -137,10 +137,12 @@ public class AudioController : MonoBehaviour {
                 pendingDownloads.Remove(sound);
             });
 
-            // Errors are logged here while the caller still receives the original promise.
+            // Errors are logged here while the caller still receives the original promise; a failed
+            // download is no longer pending, so the next request fetches the clip again.
             audioClipPromise.Catch(ex => {
                 // Handle errors
                 Debug.LogException(ex);
+                pendingDownloads.Remove(sound);
             });
 
             pendingDownloads.Add(sound, audioClipPromise);
@@ -175,11 +177,10 @@ public class AudioController : MonoBehaviour {
     }
 
     public void StopMusic(string sound = null) {
-        // Stopping all tracks keeps their sources on the object; only single-track stops destroy
-        // them.
         if (string.IsNullOrEmpty(sound)) { // Stop all sounds
             foreach (var item in MusicTracks) {
                 item.Value.source.Stop();
+                Destroy(item.Value.source);
             }
 
             MusicTracks.Clear();
@@ -233,9 +234,12 @@ public class AudioController : MonoBehaviour {
                 promise = CacheSound(sound);
             }
 
+            // A track stopped or replaced while its clip downloads stays silent.
             promise.Then(c => {
-                track.source.clip = c;
-                track.source.Play();
+                if (MusicTracks.ContainsKey(sound) && MusicTracks[sound] == track) {
+                    track.source.clip = c;
+                    track.source.Play();
+                }
             });
         }
     }
