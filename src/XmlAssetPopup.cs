@@ -108,7 +108,11 @@ public class XmlAssetPopup : UIController
 
         this.popupXml = xmlDoc.Deserialize<PopupXml>();
 
-        // Listeners are attached before Load so that events raised during loading reach them.
+        // Listeners are attached before Load so that events raised during loading reach them, and
+        // once only, however often the popup is shown.
+        xmlAssetLoader.OnLoad.RemoveListener(this.HandleOnLoad);
+        xmlAssetLoader.OnFail.RemoveListener(this.HandleOnFail);
+        xmlAssetLoader.OnActivate.RemoveListener(HandleXmlAssetActivation);
         xmlAssetLoader.OnLoad.AddListener(this.HandleOnLoad);
         xmlAssetLoader.OnFail.AddListener(this.HandleOnFail);
         xmlAssetLoader.OnActivate.AddListener(HandleXmlAssetActivation);

@@ -54,6 +54,12 @@ public class XmlAssetTests
         trigger.OnPointerClick(new PointerEventData());
         trigger.OnPointerClick(new PointerEventData());
         Assert.Equal(new[] { "close:ok" }, actions);
+
+        // Shown again, the popup reports a click once.
+        popup.ShowPopup("XMLData/PopupTest.xml");
+        scene.Frames(1);
+        popup.transform.GetChild(popup.transform.childCount - 1).GetComponent<EventTrigger>().OnPointerClick(new PointerEventData());
+        Assert.Equal(new[] { "close:ok", "close:ok" }, actions);
     }
 
     [Fact]
