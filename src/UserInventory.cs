@@ -43,15 +43,15 @@ public class UserInventory
 
 	/// <summary>
 	/// Reads Items directly, so a type never touched through the indexer throws
-	/// KeyNotFoundException. Each call lowers the count by one, and a count at or below zero is
-	/// left unchanged.
+	/// KeyNotFoundException. Each call lowers the count by quanity, not below zero, and a count at
+	/// or below zero is left unchanged.
 	/// </summary>
 	public void RemoveItem(UserItemType key, int id, int quanity = 1) 
 	{
 		int count = Items[key].GetValue(id);
 		if (count <= 0)
 			return;
-		Items[key][id]--;
+		Items[key][id] = System.Math.Max(count - quanity, 0);
 	}
 
 	/// <summary>

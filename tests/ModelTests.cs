@@ -110,9 +110,9 @@ public class ModelTests
         var pet = UserItemType.Pet;
         Assert.Null(inv.GetItems(pet));
         inv.AddItem(pet, 5, 3);
-        inv.RemoveItem(pet, 5, 2); // one per call, whatever the quantity
-        Assert.Equal(2, inv.GetOwnedCountOfItem(pet, 5));
-        for (var i = 0; i < 3; i++) inv.RemoveItem(pet, 5);
+        inv.RemoveItem(pet, 5, 2);
+        Assert.Equal(1, inv.GetOwnedCountOfItem(pet, 5));
+        inv.RemoveItem(pet, 5, 3);
         Assert.Equal(0, inv.GetOwnedCountOfItem(pet, 5));
         Assert.False(inv.OwnsItem(pet, 5));
     }
