@@ -26,6 +26,10 @@ public abstract class BaseLocalizedTextController : UIController {
         SetText(l10n(LocalizationKey));
     }
 
+    void OnDestroy() {
+        GlobalServiceLocator.LocalizationService.OnUILanguageChanged -= HandleLanguageChanged;
+    }
+
     void HandleLanguageChanged() {
         RefreshLocalizedText();
     }

@@ -131,12 +131,16 @@ public class BootTests
         using var scene = new TestScene();
         PlayerPrefs.SetInt("Settings.UILanguage", 1);
         scene.Boot();
+        // A label destroyed before the change neither hears it nor keeps later labels from it.
+        var gone = new GameObject("Gone").AddComponent<TextMeshProUGUI>();
+        gone.gameObject.AddComponent<LocalizedTextController>().LocalizationKey = "GUI_YES";
         var label = new GameObject("Label").AddComponent<TextMeshProUGUI>();
         label.gameObject.AddComponent<LocalizedTextController>().LocalizationKey = "GUI_YES";
         var settings = new GameObject("Settings").AddComponent<SettingsController>();
         settings.LanguageDropdown = settings.gameObject.AddComponent<Dropdown>();
         settings.InitializeDropdowns();
-        scene.Until(() => label.text == "Ja");
+        scene.Until(() => label.text == "Ja" && gone.text == "Ja");
+        UnityEngine.Object.Destroy(gone.gameObject);
         Assert.Equal(new[] { "English", "Deutsch" }, settings.LanguageDropdown.options.Select(o => o.text));
         Assert.Equal(1, settings.LanguageDropdown.value);
 
