@@ -78,9 +78,8 @@ public class DebugPanelTestersController : UIController {
     public void HandleClickTestRAFGrantPopup() {
         Debug.LogFormat("Testing Share Achievement type: {0}", RAFType.text);
 
-        // Accepts only 1 to 8; Convert.ToInt32 throws a FormatException on non-numeric text
-        // instead of reaching the warning.
-        if(string.IsNullOrEmpty(RAFType.text) || Convert.ToInt32(RAFType.text) < 1 || Convert.ToInt32(RAFType.text) > 8) {
+        // Accepts only 1 to 8; non-numeric text gets the warning.
+        if(string.IsNullOrEmpty(RAFType.text) || !int.TryParse(RAFType.text, out var rafType) || rafType < 1 || rafType > 8) {
             Debug.LogWarning("Please enter a value between 1 and 8.");
         } else {
             var canvas = GetComponentInParent<Canvas>();
@@ -140,8 +139,8 @@ public class DebugPanelTestersController : UIController {
         if (canvas != null) {
             PlaySound("Sound/Common/ClickSound");
             var controller = CreatePrefab(nameChangePopup, canvas.GetComponent<RectTransform>());
-            // The length test uses the untrimmed input, not the trimmed name stored above.
-            controller.ShowPopup(RequestedNameInput.text.Length > 2, false);
+            // The length test uses the trimmed name stored above.
+            controller.ShowPopup(GlobalServiceLocator.UserService.RequestedNewAccountName.Length > 2, false);
         } else {
             Debug.LogWarning("Unable to find target canvas to parent to referAFriendPopup.");
         }

@@ -47,7 +47,7 @@ public class DialogController : UIController {
         if(button3 != null) button3.gameObject.SetActive(false);
         if(buttonClose != null) buttonClose.gameObject.SetActive(false);
 
-        if(details.title != string.Empty && title != null) {
+        if(!string.IsNullOrEmpty(details.title) && title != null) {
             title.transform.parent.gameObject.SetActive(true);
             title.text = details.title;
         }

@@ -31,6 +31,8 @@ public class EndGameChatController : UIController {
 
     protected void HandleOnChatMessage(int position, string message) {
         var playerInfo = endGameData_.PartyMemberList.Find(p => p.Position == position);
+        // Chat from positions not in the party list is ignored, as status updates are.
+        if(playerInfo == null) return;
         chatController.AddUserMessage(playerInfo.OriginalName, message, EndGameChatStyle.User);
         PlaySound("Sound/Common/ChatboxSound");
     }

@@ -9,8 +9,7 @@ public class TestGenericPopupController : UIController {
     public Sprite icon;
     public DisplayManagerController displayManager;
     /// <summary>
-    /// Holds only the latest dialog; WaitSecondsAndClose closes whatever is stored when its 5
-    /// seconds end, which may be a newer dialog.
+    /// Holds only the latest dialog; WaitSecondsAndClose is handed the dialog it closes.
     /// </summary>
     private DialogController controller_;
 
@@ -27,17 +26,17 @@ public class TestGenericPopupController : UIController {
         controller_ = ShowDialog("Testing No Buttons!", "This popup should show no buttons, with a Information icon.\n\nThis dialog will self-destruct in 5 seconds.", DialogDetails.Preset.NO_BUTTONS);
         // No-button dialogs still have the close button, so this timer is the only path that
         // closes them here.
-        StartCoroutine(WaitSecondsAndClose());
+        StartCoroutine(WaitSecondsAndClose(controller_));
     }
 
     public void TestNBNT() {
         controller_ = ShowDialog("This popup should show no buttons, with no title, with a Information icon.\n\nThis dialog will self-destruct in 5 seconds.", DialogDetails.Preset.NO_BUTTONS);
-        StartCoroutine(WaitSecondsAndClose());
+        StartCoroutine(WaitSecondsAndClose(controller_));
     }
 
-    private IEnumerator WaitSecondsAndClose() {
+    private IEnumerator WaitSecondsAndClose(DialogController controller) {
         yield return new WaitForSeconds(5);
-        controller_.Close();
+        controller.Close();
     }
 
     public void TestYNC() {
