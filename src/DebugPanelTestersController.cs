@@ -86,7 +86,7 @@ public class DebugPanelTestersController : UIController {
             if(canvas != null) {
                 PlaySound("Sound/Common/ClickSound");
                 var controller = CreatePrefab(referAFriendPopup, canvas.GetComponent<RectTransform>());
-                controller.Load(Convert.ToInt32(RAFType.text), 100);
+                controller.Load(rafType, 100);
             } else {
                 Debug.LogWarning("Unable to find target canvas to parent to referAFriendPopup.");
             }
