@@ -53,7 +53,9 @@ public class XmlAssetPopup : UIController
     private void HandleOnLoad(XmlAssetLoader.XmlAssetEventData loadEventData)
     {
         HandleAssetProgress();
-    }    private void HandleOnFail(XmlAssetLoader.XmlAssetEventData loadEventData)
+    }
+
+    private void HandleOnFail(XmlAssetLoader.XmlAssetEventData loadEventData)
     {
         HandleAssetProgress();
     }
